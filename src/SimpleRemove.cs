@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class SimpleRemove : MonoBehaviour
+{
+    public GameObject addOnDeath;
+
+    public void RemoveObj()
+    {
+
+        if(addOnDeath)
+        {
+            Instantiate(addOnDeath, transform.position, Quaternion.identity);
+        }
+
+        Destroy(gameObject);
+    }
+}
