@@ -157,28 +157,18 @@ public class GameTests
         Assert.EndsWith("WARP\n?NOT IN WARP ZONE  ERROR\nREADY.\n", Find<CustomInputField>().text);
         Assert.Equal(1, Find<GameState>().GetLevel());
 
-        Act("MOVE 4", "WARP");
-        Assert.NotNull(GameObject.Find("Level2"));
-        Assert.Null(GameObject.Find("Level1"));
-        AssertNear(new Vector3(20, 0, 0), TankAt());
-        AssertNear(new Vector3(20, 20, 2), GameObject.Find("TopCamera").transform.position);
-        Assert.StartsWith("Boom! Warp factor 9.", AbotSays());
-
-        Act("MOVE 4", "WARP");
-        Assert.NotNull(GameObject.Find("Level3"));
-        Assert.Null(GameObject.Find("Level2"));
-        AssertNear(new Vector3(40, 0, 0), TankAt());
-        AssertNear(new Vector3(40, 20, 2), GameObject.Find("TopCamera").transform.position);
-        Assert.StartsWith("Glad its you in there", AbotSays());
-
-        Act("MOVE 4", "WARP");
-        Assert.NotNull(GameObject.Find("Level4"));
+        string[] abotsLines = { "Boom! Warp factor 9.", "Glad its you in there", "Woah, truly exceptional!" };
+        for (int level = 2; level <= 4; level++)
+        {
+            Act("MOVE 4", "WARP");
+            Assert.NotNull(GameObject.Find("Level" + level));
+            Assert.Null(GameObject.Find("Level" + (level - 1)));
+            AssertNear(new Vector3(20 * (level - 1), 0, 0), TankAt());
+            AssertNear(new Vector3(20 * (level - 1), 20, 2), GameObject.Find("TopCamera").transform.position);
+            Assert.StartsWith(abotsLines[level - 2], AbotSays());
+        }
         Assert.NotNull(GameObject.Find("Level1"));
-        Assert.Null(GameObject.Find("Level3"));
         Assert.NotNull(GameObject.Find("Win"));
-        AssertNear(new Vector3(60, 0, 0), TankAt());
-        AssertNear(new Vector3(60, 20, 2), GameObject.Find("TopCamera").transform.position);
-        Assert.StartsWith("Woah, truly exceptional!", AbotSays());
         Assert.Equal(1, Find<GameState>().GetLevel());
     }
 
