@@ -23,7 +23,10 @@ public class ExitZone : MonoBehaviour
 
     void OnTriggerExit(Collider collider)
     {
-        gameState.SetWarpInActive();
-        inZone = false;
+        if(collider.tag == "Tank")
+        {
+            gameState.SetWarpInActive();
+            inZone = false;
+        }
     }
 }
