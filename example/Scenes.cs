@@ -171,7 +171,7 @@ public static class Scenes
     private static GameObject WarpZone(GameObject level, float x)
     {
         GameObject zone = Make("WarpZone" + level.name.Substring(5), level, x, 0, 4);
-        Box(zone, 1, true);
+        Box(zone, 3, true);
         zone.AddComponent<ExitZone>();
         return zone;
     }

@@ -145,7 +145,7 @@ public class GameTests
         Act("MOVE 3");
         Assert.True(GameObject.Find("WarpZone1").GetComponent<ExitZone>().inZone);
         Assert.StartsWith("Ok youre in the warp zone now", AbotSays());
-        Act("WARP");
+        Act("FIRE", "WARP");
         Assert.Equal(2, Find<GameState>().GetLevel());
     }
 
